@@ -31,7 +31,7 @@ namespace HNDecisionInstall
                     {
                         p.StartInfo.UseShellExecute = true;
                         p.StartInfo.FileName = filename;
-                        p.StartInfo.Arguments = "\"" + configpath;
+                        p.StartInfo.Arguments = "\"" + configpath + "\"";
                         p.StartInfo.CreateNoWindow = true;
                         p.Start();
                     }
