@@ -14,9 +14,7 @@ namespace HNDecisionInstall
         static void Main()
         {
             string exename = "HNDecision.exe";
-            // Paths are built from the current working directory, not from this launcher's own
-            // location, so starting it from another folder makes both checks fail.
-            string path = Environment.CurrentDirectory;
+            string path = Application.StartupPath;
             string filename = path + @"\bin\" + exename;
 
             if (File.Exists(filename))

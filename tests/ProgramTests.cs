@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using Xunit;
 
 namespace HNDecisionInstall.Tests
@@ -12,7 +10,7 @@ namespace HNDecisionInstall.Tests
         static readonly string Launcher = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HNDecisionInstall.exe");
 
         /// <summary>
-        /// Runs Main in a new folder holding the given files and reads the box it shows.
+        /// Runs the launcher in a new install folder holding the given files and reads the box it shows.
         /// </summary>
         [Theory]
         [InlineData("请确保\"{0}\\bin\\HNDecision.exe\"存在！")]
@@ -27,42 +25,36 @@ namespace HNDecisionInstall.Tests
             {
                 File.WriteAllText(Path.Combine(folder, file), "");
             }
-            string text = null;
-            EventHandler idle = (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms)
-                {
-                    text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                    break;
-                }
-            };
-            Environment.CurrentDirectory = folder;
-            Application.Idle += idle;
-            AppDomain.CurrentDomain.ExecuteAssembly(Launcher);
-            Application.Idle -= idle;
-            Assert.Equal(string.Format(expected, folder), text);
+            Assert.Contains(string.Format(expected, folder) + "]", Start(folder, "--trace=M:System.Windows.Forms.MessageBox:Show "));
         }
 
         /// <summary>
-        /// Starts the launcher as the README does, in stubs/, and reads what the stand-in printed.
+        /// Starts the launcher copied into stubs/ and reads what the stand-in printed.
         /// </summary>
         [Fact]
         public void StartsHNDecisionWithTheInstallFolder()
         {
-            var info = new ProcessStartInfo("mono", "\"" + Launcher + "\"")
+            Assert.EndsWith("stubs\\install", Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"), "").Trim());
+        }
+
+        /// <summary>
+        /// Runs the launcher copied into folder, from another working directory, and returns what it printed.
+        /// </summary>
+        static string Start(string folder, string options)
+        {
+            File.Copy(Launcher, folder + "/HNDecisionInstall.exe", true);
+            var info = new ProcessStartInfo("mono", options + "\"" + folder + "/HNDecisionInstall.exe\"")
             {
-                WorkingDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"),
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
             };
             using (Process p = Process.Start(info))
             {
-                if (!p.WaitForExit(30000))
+                if (!p.WaitForExit(10000))
                 {
                     p.Kill();
                 }
-                Assert.EndsWith("stubs\\install", p.StandardOutput.ReadToEnd().Trim());
+                return p.StandardOutput.ReadToEnd();
             }
         }
     }
